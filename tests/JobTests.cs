@@ -159,11 +159,7 @@ public partial class GameTests
         Assert.Contains(All("Bullet"), b => Vector3.Distance(b.transform.position, enemy.transform.position) < 1.5f);
         Run(9);
         Assert.True(enemy.transform.TransformDirection(Vector3.forward).x > 0.1f);
-        enemy.transform.position = new Vector3(0, 1, 0.9f);
-        Run(1);
-        Assert.DoesNotContain(enemy, Host.objects);
-        Assert.Equal("1 Killed", Scene.scoreLabel.text);
-        Assert.Equal("18 HP", Scene.hpLabel.text);
+        AssertTouchingThePlayerKills(enemy, "18 HP");
     }
 
     [Fact]
@@ -174,11 +170,19 @@ public partial class GameTests
         Run(50);
         Assert.Equal(4, Vector3.Distance(enemy.transform.position, Player.transform.position), 2);
         Assert.Equal(-0.6, enemy.transform.TransformDirection(Vector3.forward).x, 2);
+        AssertTouchingThePlayerKills(enemy, "15 HP");
+    }
+
+    /// <summary>
+    /// Puts the enemy against the player: it goes, counts one kill and costs the player its power.
+    /// </summary>
+    static void AssertTouchingThePlayerKills(GameObject enemy, string hpLabel)
+    {
         enemy.transform.position = new Vector3(0, 1, 0.9f);
         Run(1);
         Assert.DoesNotContain(enemy, Host.objects);
         Assert.Equal("1 Killed", Scene.scoreLabel.text);
-        Assert.Equal("15 HP", Scene.hpLabel.text);
+        Assert.Equal(hpLabel, Scene.hpLabel.text);
     }
 
     [Fact]
