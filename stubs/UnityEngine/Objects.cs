@@ -16,11 +16,7 @@ namespace UnityEngine
             GameObject copy = Copy(original, null);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            foreach (MonoBehaviour script in Host.Tree(copy).SelectMany(g => g.components.OfType<MonoBehaviour>()))
-            {
-                script.awoken = true;
-                Host.Send(script, "Awake");
-            }
+            Host.Awaken(Host.Tree(copy).SelectMany(g => g.components.OfType<MonoBehaviour>()));
             return copy;
         }
 
