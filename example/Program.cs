@@ -40,11 +40,13 @@ while (!Host.quit && (line = Console.ReadLine()) != null)
     List<string> things = Host.objects
         .Where(g => g.transform.parent == null && (g.GetComponent<Collider>() != null || g.name.EndsWith("Effect")))
         .Where(g => camera.WorldToScreenPoint(g.transform.position) is Vector3 s && s.x >= 0 && s.x <= camera.pixelWidth && s.y >= 0 && s.y <= camera.pixelHeight)
-        .Select(g => $"{g.name} ({g.transform.position.x:0.0}, {g.transform.position.z:0.0})"
-            + (g.tag == "Player" ? $" facing ({g.transform.TransformDirection(Vector3.forward).x:0.0}, {g.transform.TransformDirection(Vector3.forward).z:0.0})" : ""))
+        .Select(g => $"{g.name} {Ground(g.transform.position)}"
+            + (g.tag == "Player" ? " facing " + Ground(g.transform.TransformDirection(Vector3.forward)) : ""))
         .ToList();
     for (int i = 0; i < things.Count; i += 4)
     {
         Console.WriteLine("  " + string.Join(", ", things.Skip(i).Take(4)));
     }
 }
+
+static string Ground(Vector3 v) => $"({v.x:0.0}, {v.z:0.0})";
