@@ -13,6 +13,7 @@ using Xunit;
 public partial class GameTests
 {
     const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
+    static readonly FieldInfo hp = typeof(Character).GetField("hp", Hidden);
     readonly EnemyController spawner;
 
     public GameTests()
@@ -52,7 +53,7 @@ public partial class GameTests
 
     static GameObject Place(GameObject prefab, float x, float z) => Object.Instantiate(prefab, new Vector3(x, 1, z), Quaternion.identity);
 
-    static int Hp(GameObject g) => (int)typeof(Character).GetField("hp", Hidden).GetValue(g.GetComponent<Character>());
+    static int Hp(GameObject g) => (int)hp.GetValue(g.GetComponent<Character>());
 
     static void Dice(System.Random random) => typeof(EnemyController).GetField("random", Hidden).SetValue(null, random);
 

@@ -10,7 +10,7 @@ public partial class GameTests
     public void HitWhileUnhurtStillKillsAtZeroHp()
     {
         Run(1, KeyCode.E);
-        typeof(Character).GetField("hp", Hidden).SetValue(Player, 0);
+        hp.SetValue(Player, 0);
         Player.setUnAttack(10);
         Player.Hit(1);
         Run(1);
