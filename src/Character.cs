@@ -12,6 +12,10 @@ public class Character : MonoBehaviour
     /// Frames of invulnerability left; MinePlayer lowers it by one each frame.
     /// </summary>
     private int unAttackable = 0;
+    /// <summary>
+    /// Set by DieAct, as the destroy waits for the frame's end.
+    /// </summary>
+    protected bool died = false;
 
     public void setUnAttack(int i)
     {
@@ -31,12 +35,12 @@ public class Character : MonoBehaviour
     public void Hit(int damage)
     {
         // Death is still checked while invulnerable, so a character already at 0 HP dies on any
-        // hit.
+        // hit, once.
         if(unAttackable <= 0) 
         {
             hp -= damage;
         }
-        if (!IsAlive())
+        if (!IsAlive() && !died)
         {
             DieAct();
         }
@@ -50,6 +54,7 @@ public class Character : MonoBehaviour
 
     public virtual void DieAct()
     {
+        died = true;
         Destroy(gameObject);
         GameObject a = Instantiate(diedEffect, transform.position, new Quaternion());
         Destroy(a, 1.0f);

@@ -16,7 +16,7 @@ public class EnemyOne : Character
 
     public void OnCollisionEnter(Collision collision)
     {
-        if(collision.gameObject.tag == "Player")
+        if(collision.gameObject.tag == "Player" && !died)
         {
             // base.DieAct is called directly so LostEnemy runs once here and not twice through the
             // override.

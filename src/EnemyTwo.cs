@@ -32,7 +32,7 @@ public class EnemyTwo: Character
 
     public void OnCollisionEnter(Collision collision)
     {
-        if (collision.gameObject.tag == "Player")
+        if (collision.gameObject.tag == "Player" && !died)
         {
             // Contact counts as a kill too; calling the base skips the second LostEnemy in the
             // override.
