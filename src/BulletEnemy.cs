@@ -7,7 +7,7 @@ public class BulletEnemy : BulletHandler
 {
     public int extraCount = 10;
     private int i = 0;
-    private new void LateUpdate()
+    private void LateUpdate()
     {
         if (Time.timeScale == 0)
         {

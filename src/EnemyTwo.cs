@@ -10,7 +10,7 @@ public class EnemyTwo: Character
     Vector3 pastPos;
 
     // Start is called before the first frame update
-    new void Start()
+    void Start()
     {
         hp = 100;
         // Needs the MinePlayer instance, set in its Awake, to exist before this enemy starts.
@@ -18,7 +18,7 @@ public class EnemyTwo: Character
         transform.LookAt(player.transform.position);
     }
 
-    new void LateUpdate()
+    void LateUpdate()
     {
         if(Time.timeScale == 0)
         {

@@ -33,7 +33,7 @@ public class MinePlayer : Character
     }
 
     // Start is called before the first frame update
-    new void Start()
+    void Start()
     {
         ydis = transform.position.y;
         animator = GetComponent<Animator>();
@@ -46,7 +46,7 @@ public class MinePlayer : Character
     }
 
     // Update is called once per frame
-    new void LateUpdate()
+    void LateUpdate()
     {
         // A time scale of 0 means paused or dead, so input and movement stop.
         if (Time.timeScale == 0)
