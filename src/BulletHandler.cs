@@ -18,8 +18,7 @@ public class BulletHandler : MonoBehaviour
         if(count == 1)
         {
             GameObject a = Instantiate(bullet, transform.position, transform.rotation);
-            Rigidbody attackRb = a.GetComponent<Rigidbody>();
-            attackRb.velocity = transform.TransformDirection(Vector3.right * bulletSpeed);
+            a.GetComponent<Rigidbody>().velocity = transform.TransformDirection(Vector3.right * bulletSpeed);
         }
     }
 }

@@ -41,8 +41,7 @@ public class MinePlayer : Character
 
         hp = 200;
         // HP is shown divided by 10, so 200 reads as 20 HP.
-        string temps = (hp / 10) + " HP";
-        hpText.text = temps;
+        hpText.text = (hp / 10) + " HP";
     }
 
     // Update is called once per frame
@@ -116,8 +115,7 @@ public class MinePlayer : Character
             unhurt.text = "UnHurt: Off";
         }
 
-        string temps = (hp / 10) + " HP";
-        hpText.text = temps;
+        hpText.text = (hp / 10) + " HP";
 
         // Snaps the player back to its start height after collisions push it up or down.
         if(ydis != transform.position.y)
@@ -164,8 +162,7 @@ public class MinePlayer : Character
     public override void DieAct()
     {
         base.DieAct();
-        string temps = 0 + " HP";
-        hpText.text = temps;
+        hpText.text = "0 HP";
         // Stops the game at once; PauseController shows the death menu on its next Update.
         Time.timeScale = 0;
         PauseController.SetDied();
