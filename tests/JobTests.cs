@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job of ../shared/jobs.md, played as a player would. Spawned enemies stand ten units out and
+/// One test a job of the game, played as a player would. Spawned enemies stand ten units out and
 /// EnemyOne's first shot goes along +x, so nothing spawned reaches the middle in these frames.
 /// </summary>
 public partial class GameTests
